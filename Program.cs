@@ -23,6 +23,7 @@ public class Program {
 	public static void Build () {
 		Scene.objects.Clear();
 		Scene.invokes.Clear();
+		Scene.time = 0;
 		var car1 = Make("Player1", 0, 1, 1, 0.5f);
 		var car2 = Make("Player2", 0, -1, 1, 0.5f);
 		var p1 = car1.AddComponent<P1Control>();
