@@ -8,7 +8,7 @@ public class Program {
 	static GameObject Make (string tag, float x, float y, float width, float height) {
 		var o = new GameObject { tag = tag };
 		o.transform.position = new Vector3(x, y);
-		if (width > 0) o.AddComponent<Collider>().size = new Vector2(width, height);
+		if (width > 0) o.AddComponent<Collider2D>().size = new Vector2(width, height);
 		Scene.objects.Add(o);
 		return o;
 	}

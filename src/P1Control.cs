@@ -14,6 +14,12 @@ public class P1Control : MonoBehaviour {
 	void Start () {
 		rb2d = GetComponent<Rigidbody2D>();
 	}
+
+	void Update () {
+		if (Input.GetKeyDown("right ctrl")){
+			Instantiate(mines, transform.position + transform.right *-.7f, Quaternion.identity);
+		}
+	}
 	
 	void FixedUpdate () {
 		//speed and force
@@ -22,10 +28,6 @@ public class P1Control : MonoBehaviour {
 		
 		Vector2 movement = new Vector2 (moveHori, moveVert);
 		rb2d.AddForce(movement * speed);
-
-		if (Input.GetKeyDown("right ctrl")){
-			Instantiate(mines, transform.position + transform.right *-.7f, Quaternion.identity);
-		}
 
 		// Counts down the iframes
 		if (damaged == true){

@@ -6,7 +6,7 @@ public class ignoreCollison : MonoBehaviour {
 	public Transform Car2;
 
 	void Start () {
-		Physics.IgnoreCollision(Car1.GetComponent<Collider>(), GetComponent<Collider>());
+		Physics2D.IgnoreCollision(Car1.GetComponent<Collider2D>(), GetComponent<Collider2D>());
 	}
 	
 	void Update () {

@@ -64,7 +64,7 @@ namespace UnityEngine {
 		public void AddForce (Vector2 force) { velocity = (Vector3)velocity + (Vector3)force * Time.deltaTime; }
 	}
 
-	public class Collider : Component {
+	public class Collider2D : Component {
 		public Vector2 size;
 	}
 
@@ -72,9 +72,9 @@ namespace UnityEngine {
 		public GameObject gameObject;
 	}
 
-	public class Physics {
-		public static HashSet<(Collider, Collider)> ignored = new();
-		public static void IgnoreCollision (Collider collider1, Collider collider2) { ignored.UnionWith(new[] { (collider1, collider2), (collider2, collider1) }); }
+	public class Physics2D {
+		public static HashSet<(Collider2D, Collider2D)> ignored = new();
+		public static void IgnoreCollision (Collider2D collider1, Collider2D collider2) { ignored.UnionWith(new[] { (collider1, collider2), (collider2, collider1) }); }
 	}
 
 	public struct Vector2 {
@@ -88,7 +88,7 @@ namespace UnityEngine {
 
 	public struct Vector3 {
 		public float x, y;
-		public Vector3 (float x, float y, float z = 0) { this.x = x; this.y = y; }
+		public Vector3 (float x, float y) { this.x = x; this.y = y; }
 		public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y);
 		public static Vector3 operator * (Vector3 a, float d) => new Vector3(a.x * d, a.y * d);
 		public static Vector3 operator / (Vector3 a, float d) => a * (1 / d);
@@ -137,8 +137,8 @@ namespace UnityEngine {
 		public static List<GameObject> objects = new();
 		public static List<(float due, Action call)> invokes = new();
 		public static float time;
-		static HashSet<(Collider, Collider)> touching = new();
-		static bool Overlap (Collider a, Collider b) {
+		static HashSet<(Collider2D, Collider2D)> touching = new();
+		static bool Overlap (Collider2D a, Collider2D b) {
 			Vector3 d = a.transform.position + b.transform.position * -1;
 			return Math.Abs(d.x) * 2 < a.size.x + b.size.x && Math.Abs(d.y) * 2 < a.size.y + b.size.y;
 		}
@@ -151,11 +151,11 @@ namespace UnityEngine {
 			foreach (var o in all) o.Send("FixedUpdate");
 			foreach (var body in all.SelectMany(o => o.components.OfType<Rigidbody2D>()))
 				body.transform.position += (Vector3)body.velocity * Time.deltaTime;
-			var colliders = objects.SelectMany(o => o.components.OfType<Collider>()).ToList();
+			var colliders = objects.SelectMany(o => o.components.OfType<Collider2D>()).ToList();
 			var before = touching;
 			touching = new();
 			foreach (var a in colliders) foreach (var b in colliders)
-				if (a != b && !Physics.ignored.Contains((a, b)) && Overlap(a, b) && touching.Add((a, b)) && !before.Contains((a, b)))
+				if (a != b && !Physics2D.ignored.Contains((a, b)) && Overlap(a, b) && touching.Add((a, b)) && !before.Contains((a, b)))
 					a.gameObject.Send("OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject });
 			foreach (var i in invokes.Where(i => i.due <= time).ToList()) {
 				invokes.Remove(i);

@@ -37,7 +37,8 @@ public class GameTests {
 	public void CarsDriveAndDropMines (string line, string car, float x, float y) {
 		Program.Play(line);
 		At(0.2f * x, 0.2f * y, Velocity(car));
-		At(-0.7f, y, Find("Mine").transform.position);
+		var position = Find(car).transform.position;
+		At(position.x - 0.7f, position.y, Find("Mine").transform.position);
 	}
 
 	[Theory]
@@ -105,6 +106,6 @@ public class GameTests {
 	[Fact]
 	public void CarsPassThroughEachOther () {
 		Program.Play("1");
-		Assert.Contains((Find("Player1").GetComponent<Collider>(), Find("Player2").GetComponent<Collider>()), Physics.ignored);
+		Assert.Contains((Find("Player1").GetComponent<Collider2D>(), Find("Player2").GetComponent<Collider2D>()), Physics2D.ignored);
 	}
 }
