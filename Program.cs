@@ -34,9 +34,7 @@ public class Program {
 		p1.boost = p2.boost = 250;
 		p1.slow = p2.slow = -250;
 		p1.mines = p2.mines = Template("Mine", 0.3f);
-		var ignore = car2.AddComponent<ignoreCollison>();
-		ignore.Car1 = car1.transform;
-		ignore.Car2 = car2.transform;
+		car2.AddComponent<ignoreCollison>().Car1 = car1.transform;
 		Make("Back", -8, 0, 1, 10);
 		Make("HUD", 0, 0, 0, 0).AddComponent<Hudscript>();
 		var spawner = Make("Spawner", 0, 0, 0, 0).AddComponent<Spawner>();
