@@ -5,7 +5,7 @@ public class Spawner : MonoBehaviour {
 	public GameObject block;
 	void Start () {
 		Invoke("spawn",5f);
-		Invoke("stop",5f);
+		Invoke("spawnBlock",5f);
 	}
 
 	void spawn(){
@@ -14,10 +14,10 @@ public class Spawner : MonoBehaviour {
 		float timer = Random.Range(0,5);
 		Invoke("spawn",timer);
 	}
-	void stop(){
+	void spawnBlock(){
 		Vector2 posi = new Vector2 (7, Random.Range(-4.5f, 4.5f));
 		Instantiate(block, posi, Quaternion.identity);
 		float timer = Random.Range(0,4);
-		Invoke("stop",timer);
+		Invoke("spawnBlock",timer);
 	}
 }
